@@ -46,23 +46,23 @@ namespace AcRVTDWGCoordsSyncAcadClient
         {
             if (RadMM.Checked)
             {
-                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.Millimeters;
+                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.MM;
             }
             else if (RadCM.Checked)
             {
-                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.Centimeters;
+                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.CM;
             }
             else if (RadM.Checked)
             {
-                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.Meters;
+                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.M;
             }
             else if (RadFT.Checked)
             {
-                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.Feet;
+                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.FT;
             }
             else if (RadIN.Checked)
             {
-                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.Inches;
+                _cs.Units = AcRVTDWGDataFormats.CoordSysUnits.IN;
             }
         }
 

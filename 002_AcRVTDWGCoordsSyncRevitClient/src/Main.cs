@@ -267,19 +267,19 @@ namespace AcRVTDWGCoordsSyncRevitClient
           // Try a swith to convert units if requested - known values are: 1 ft = 12 in, 1 ft = 0.3048 m...
           switch (wcsZup.Units)
           {
-            case CoordSysUnits.Feet:
+            case CoordSysUnits.FT:
               dFac = (double)1;
               break;
-            case CoordSysUnits.Inch:
+            case CoordSysUnits.IN:
               dFac = (double)1 / 12.000;
               break;
-            case CoordSysUnits.Meters:
+            case CoordSysUnits.M:
               dFac = (double)1 / 0.3048;
               break;
-            case CoordSysUnits.Centimeters:
+            case CoordSysUnits.CM:
               dFac = (double) 1/30.48;
               break;
-            case CoordSysUnits.Millimeters:
+            case CoordSysUnits.MM:
               dFac = (double)1/304.8;
               break;
             // Any unit not listed leaves the factor at 1, so the values are taken as feet.
