@@ -279,7 +279,7 @@ namespace Autodesk.Revit.DB
             ActiveProjectLocation = AddLocation("Internal");
         }
 
-        public ProjectLocation ActiveProjectLocation { get; set; }
+        public ProjectLocation ActiveProjectLocation { get; private set; }
 
         public ProjectLocationSet ProjectLocations
         {
