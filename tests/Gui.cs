@@ -29,7 +29,7 @@ namespace AcRVTDWGCoordsSync.Tests
             _timer.Start();
         }
 
-        /// <summary>The title and text of each window, as it was answered.</summary>
+        /// <summary>The title and text of each window, as it was answered (a message box's text is Mono's msgbox_text field).</summary>
         public List<string> Shown { get; } = new List<string>();
 
         /// <summary>Runs a stand-in host's Main on one argument, with the given typed input, and returns what it printed.</summary>
