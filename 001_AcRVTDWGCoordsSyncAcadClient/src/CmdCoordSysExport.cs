@@ -130,13 +130,14 @@ namespace AcRVTDWGCoordsSyncAcadClient
 
                 cs.RotationInXYPlane = rotationInXYPlane;
 
-                FrmUnits frmUnits = new FrmUnits(this, cs);
-
-                // Any result other than OK, including closing the window, ends the command without
-                // saving.
-                if (Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(frmUnits) != DialogResult.OK)
+                using (FrmUnits frmUnits = new FrmUnits(this, cs))
                 {
-                    return;
+                    // Any result other than OK, including closing the window, ends the command
+                    // without saving.
+                    if (Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(frmUnits) != DialogResult.OK)
+                    {
+                        return;
+                    }
                 }
 
                 SaveFileDialog fileDialog = new SaveFileDialog();
