@@ -144,7 +144,7 @@ namespace AcRVTDWGCoordsSyncRevitClient
         // Get active Project Location coordinate system
         ProjectLocation projLoc0 = _doc.ActiveProjectLocation;
         ProjectLocationSet projLocs = _doc.ProjectLocations;
-        Vector dxyzOrigin = null, dxyzPtOnYAxis = null, dxyzWelXAxRefInRvt;
+        Vector dxyzOrigin = null, dxyzPtOnYAxis = null, dxyzYAxisDirection;
         double dYAngleOnWP;
 
         // Pick Origin point:
@@ -186,10 +186,10 @@ namespace AcRVTDWGCoordsSyncRevitClient
         // Calculate angle between line between the two points in Dev Space, with respect to line due North (with respect Z Revit positive Up)
 
         // Get Direction on XY between the two previous points:
-        dxyzWelXAxRefInRvt = dxyzPtOnYAxis - dxyzOrigin;
+        dxyzYAxisDirection = dxyzPtOnYAxis - dxyzOrigin;
 
         // Calculate angle Up, backwards with respect from Basis +Y (Z Up in Dev Space) to the XY line with Z vertical in Z: 
-        dYAngleOnWP = Vector.BasisY.AngleOnPlaneTo(dxyzWelXAxRefInRvt, Vector.BasisZ);
+        dYAngleOnWP = Vector.BasisY.AngleOnPlaneTo(dxyzYAxisDirection, Vector.BasisZ);
 
 
         // Open File Dialog:
