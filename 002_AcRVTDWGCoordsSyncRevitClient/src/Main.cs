@@ -172,14 +172,14 @@ namespace AcRVTDWGCoordsSyncRevitClient
         // Check they are not the same:
         if (dxyzPtOnYAxis.IsAlmostEqualTo(dxyzOrigin))
         {
-          MessageBox.Show(string.Format("ERROR: Same point as Origin selected - aborting command!"));
+          MessageBox.Show("ERROR: Same point as Origin selected - aborting command!");
           return Result.Failed;
         }
 
         // Check they are on the same Workplane:
         if (Math.Abs(dxyzPtOnYAxis.Z - dxyzOrigin.Z) > 0.0000001)
         {
-          MessageBox.Show(string.Format("ERROR: Points have different Elevations - probably a non-horizontal Workplane active!"));
+          MessageBox.Show("ERROR: Points have different Elevations - probably a non-horizontal Workplane active!");
           return Result.Failed;
         }
 
@@ -262,25 +262,25 @@ namespace AcRVTDWGCoordsSyncRevitClient
           // Revit's internal length unit is feet, so every file coordinate is scaled to feet
           // first. Example: 100 m gives 100 / 0.3048 ≈ 328.084 ft; 1000 mm gives 1000 / 304.8 ≈
           // 3.281 ft.
-          double dFac = (double) 1; //In-unit Normalization to feet
+          double dFac = 1; //In-unit Normalization to feet
 
           // Try a swith to convert units if requested - known values are: 1 ft = 12 in, 1 ft = 0.3048 m...
           switch (wcsZup.Units)
           {
             case CoordSysUnits.FT:
-              dFac = (double)1;
+              dFac = 1;
               break;
             case CoordSysUnits.IN:
-              dFac = (double)1 / 12.000;
+              dFac = 1 / 12.000;
               break;
             case CoordSysUnits.M:
-              dFac = (double)1 / 0.3048;
+              dFac = 1 / 0.3048;
               break;
             case CoordSysUnits.CM:
-              dFac = (double) 1/30.48;
+              dFac = 1/30.48;
               break;
             case CoordSysUnits.MM:
-              dFac = (double)1/304.8;
+              dFac = 1/304.8;
               break;
             // Any unit not listed leaves the factor at 1, so the values are taken as feet.
             default:
